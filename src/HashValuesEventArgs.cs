@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+
+namespace NetTunnelApp
+{
+    public class HashValuesEventArgs : EventArgs
+    {
+        public Hashtable HashArgs { get; } = new Hashtable();
+    }
+}
