@@ -78,7 +78,8 @@ namespace NetTunnelApp.Tests
                         open.Controls["txtUserName"].Text = user;
                         open.Controls["txtPassword"].Text = password;
                         user = null;
-                        ((Button)open.Controls["btnLogin"]).PerformClick();
+                        // Posted, so that this tick returns and the timer goes on closing message boxes.
+                        open.BeginInvoke(new Action(((Button)open.Controls["btnLogin"]).PerformClick));
                     }
                 }
             };
