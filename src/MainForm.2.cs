@@ -22,7 +22,8 @@ namespace NetTunnelApp
         private System.Windows.Forms.ToolStripMenuItem menuSetMode;
         private System.Windows.Forms.ToolStripMenuItem menuSetModeClient;
         /// <summary>
-        /// Left unchecked here, so TunnelSDKInitEnv in the constructor receives false.
+        /// Left unchecked here, so TunnelSDKInitEnv in the constructor receives false. The mode
+        /// handlers pass its new state.
         /// </summary>
         private System.Windows.Forms.ToolStripMenuItem menuSetModeServer;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;

@@ -17,8 +17,8 @@ namespace NetTunnelApp
             // name.
             string logfile = System.Environment.CurrentDirectory + "\\tunnelsdk_" + String.Format("{0:yyyyMMdd}", DateTime.Now) + ".log";
             NetTunnelLib.InitTunnelSDKLog(logfile, LogLevel.LOG_DEBUG);
-            // The server-mode flag is read once, after InitializeComponent, so it carries the
-            // designer default. The mode menu handlers never call this again.
+            // The server-mode flag carries the designer default here. The mode menu handlers hand
+            // each newly checked mode to the SDK the same way.
             NetTunnelLib.TunnelSDKInitEnv(System.Environment.CurrentDirectory, "http://tunnel-server.example:9276", menuSetModeServer.Checked);
 
             GetCurrentNetCard();
@@ -200,6 +200,7 @@ namespace NetTunnelApp
                 menuClick.Checked = true;
                 menuSetModeServer.Checked = false;
             }
+            NetTunnelLib.TunnelSDKInitEnv(System.Environment.CurrentDirectory, "http://tunnel-server.example:9276", menuSetModeServer.Checked);
         }
 
         private void menuSetModeServer_Click(object sender, EventArgs e)
@@ -215,6 +216,7 @@ namespace NetTunnelApp
                 menuClick.Checked = true;
                 menuSetModeClient.Checked = false;
             }
+            NetTunnelLib.TunnelSDKInitEnv(System.Environment.CurrentDirectory, "http://tunnel-server.example:9276", menuSetModeServer.Checked);
         }
 
         /// <summary>
