@@ -10,14 +10,15 @@ namespace NetTunnelApp
     /// </summary>
     public class NetCardMenuItems
     {
-        private static NetCard _selectItem;
+        private static readonly NetCard Unselected = new NetCard { UUID = string.Empty };
+        private static NetCard _selectItem = Unselected;
         private readonly List<NetCard> _netCards;
 
         public NetCardMenuItems(List<NetCard> netCards)
         {
             _netCards = netCards;
             // A new list replaces the old items, so nothing is picked until one of them is clicked.
-            _selectItem = new NetCard { UUID = string.Empty };
+            _selectItem = Unselected;
         }
 
         public List<ToolStripMenuItem> GetMenuItems()

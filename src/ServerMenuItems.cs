@@ -10,14 +10,15 @@ namespace NetTunnelApp
     /// </summary>
     public class ServerMenuItems
     {
-        private static VirtualMathineConfig _selectItem;
+        private static readonly VirtualMathineConfig Unselected = new VirtualMathineConfig { scgGateWay = string.Empty };
+        private static VirtualMathineConfig _selectItem = Unselected;
         private readonly List<VirtualMathineConfig> _vmList;
 
         public ServerMenuItems(List<VirtualMathineConfig> vmList)
         {
             _vmList = vmList;
             // A new list replaces the old items, so nothing is picked until one of them is clicked.
-            _selectItem = new VirtualMathineConfig { scgGateWay = string.Empty };
+            _selectItem = Unselected;
         }
 
         public List<ToolStripMenuItem> GetMenuItems()
