@@ -53,6 +53,22 @@ namespace NetTunnelApp.Tests
         }
 
         [Fact]
+        public void TheWireGuardFilePickedInTheDialogGoesToTheSdk()
+        {
+            using (MainForm form = TestApp.Start())
+            {
+                string wireguard = Path.Combine(Environment.CurrentDirectory, "wireguard.exe");
+                File.WriteAllText(wireguard, "");
+                TestApp.Click(TestApp.Menu(form, "设置(&S)", "VPN", "安装路径"), dialog => {
+                    // The file name box is the one that shows the dialog's preset FileName.
+                    dialog.Controls.OfType<ComboBox>().Single(c => c.Text == "wireguard").Text = wireguard;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                });
+                Assert.Contains("SetWireguardPath path=" + wireguard + "\n", TestApp.Log());
+            }
+        }
+
+        [Fact]
         public void MinimizingGoesToTheTrayAndTheTrayMenuBringsTheWindowBack()
         {
             using (MainForm form = TestApp.Start())

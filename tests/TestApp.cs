@@ -59,9 +59,9 @@ namespace NetTunnelApp.Tests
 
         /// <summary>
         /// Clicks the item and returns the texts of the message boxes it showed, each closed as it
-        /// appears. A login dialog is filled with the user and password and its button clicked.
+        /// appears. The first other dialog it opens is handed to fill.
         /// </summary>
-        public static List<string> Click(ToolStripItem item, string user = null, string password = null)
+        public static List<string> Click(ToolStripItem item, Action<Form> fill = null)
         {
             List<string> shown = new List<string>();
             Timer timer = new Timer { Interval = 50 };
@@ -73,13 +73,11 @@ namespace NetTunnelApp.Tests
                         shown.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
                         open.Close();
                     }
-                    else if (open is LoginForm && user != null)
+                    else if (fill != null && !(open is MainForm))
                     {
-                        open.Controls["txtUserName"].Text = user;
-                        open.Controls["txtPassword"].Text = password;
-                        user = null;
                         // Posted, so that this tick returns and the timer goes on closing message boxes.
-                        open.BeginInvoke(new Action(((Button)open.Controls["btnLogin"]).PerformClick));
+                        open.BeginInvoke(fill, open);
+                        fill = null;
                     }
                 }
             };
@@ -102,7 +100,11 @@ namespace NetTunnelApp.Tests
 
         public static List<string> Login(MainForm form, string user, string password)
         {
-            return Click(Menu(form, "文件(&F)", "登录(&L)"), user, password);
+            return Click(Menu(form, "文件(&F)", "登录(&L)"), login => {
+                login.Controls["txtUserName"].Text = user;
+                login.Controls["txtPassword"].Text = password;
+                ((Button)login.Controls["btnLogin"]).PerformClick();
+            });
         }
 
         public static List<string> Pick(ToolStripMenuItem menu, string text)

@@ -28,13 +28,13 @@ namespace NetTunnelApp.Tests
                 Assert.Empty(TestApp.Click(start));
                 Assert.Empty(TestApp.Click(stop));
                 Assert.Equal(new[] { "LocalWireGuardControl Error: -1" }, TestApp.Click(stop));
-                string[] service = TestApp.Log().Split('\n').Where(l => l.Contains("WireGuardControl")).Select(l => l.Substring(20)).ToArray();
+                string[] service = TestApp.Log().Split('\n').Where(l => l.Contains("WireGuardControl")).Select(l => Regex.Replace(l.Substring(20), " wireguard=.*", "")).ToArray();
                 Assert.Equal(new[] {
                     "RemoteWireGuardControl start refused: no tunnel configured",
                     "RemoteWireGuardControl start vmId=101 net=127.0.0.0/8",
-                    "LocalWireGuardControl start flag=1 wireguard=",
+                    "LocalWireGuardControl start flag=1",
                     "RemoteWireGuardControl stop vmId=101 net=127.0.0.0/8",
-                    "LocalWireGuardControl stop flag=1 wireguard=",
+                    "LocalWireGuardControl stop flag=1",
                     "RemoteWireGuardControl stop vmId=101 net=127.0.0.0/8",
                     "LocalWireGuardControl stop refused: local side not running" }, service);
             }
