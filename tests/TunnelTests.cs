@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using NetTunnelApp;
 using Xunit;
 
 namespace NetTunnelApp.Tests
