@@ -83,7 +83,7 @@ static char logged_user[128];
 static UserClientConfig user_config;
 static int tunnel_vm = -1;
 static char tunnel_net[64];
-static int remote_running, local_running, service_installed;
+static int remote_running, local_running;
 static pthread_t heart_thread;
 static volatile int heart_running;
 static HeartCallBack heart_callback;
@@ -380,7 +380,6 @@ int WireGuardCreateServerConfig(const WgSvrConfig *cfg)
 
 int WireGuardInstallServerService(int install)
 {
-    service_installed = install;
     sdk_log("WireGuardInstallServerService %s", install ? "install" : "uninstall");
     return 0;
 }
