@@ -78,6 +78,7 @@ namespace NetTunnelApp
         /// Stays empty until a file is picked through menuSetVPNPath.
         /// </summary>
         private string _wireguardPath = string.Empty;
+        private HeartCallBack _heartCallBack;
         private ToolStripMenuItem menuControlNetModePrivate;
         private ToolStripMenuItem menuControlNetModePublic;
 

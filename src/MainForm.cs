@@ -369,12 +369,13 @@ namespace NetTunnelApp
 
         private void menuControlHeartStart_Click(object sender, EventArgs e)
         {
-            // The callback writes the message with its time value appended to the console.
-            HeartCallBack cb = new HeartCallBack((string msg, uint tm) => {
+            // The callback writes the message with its time value appended to the console. The
+            // native side keeps calling it, so the form's field keeps the delegate alive.
+            _heartCallBack = new HeartCallBack((string msg, uint tm) => {
                 Console.WriteLine(msg + tm.ToString());
             });
 
-            int result = NetTunnelLib.RemoteHeartControl(true, cb);
+            int result = NetTunnelLib.RemoteHeartControl(true, _heartCallBack);
             if (result != 0)
             {
                 MessageBox.Show("Error: " + result.ToString());
