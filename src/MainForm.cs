@@ -247,8 +247,7 @@ namespace NetTunnelApp
                 // nonzero return leaves _userConfig and the menus unchanged.
                 if (NetTunnelLib.GetUserClientConfigure(args.HashArgs["UserName"] as string, args.HashArgs["Password"] as string, out pStruct) == 0)
                 {
-                    IntPtr pConfigStruct = new IntPtr(pStruct.ToInt64());
-                    UserClientConfig cfg = (UserClientConfig)Marshal.PtrToStructure(pConfigStruct, typeof(UserClientConfig));
+                    UserClientConfig cfg = (UserClientConfig)Marshal.PtrToStructure(pStruct, typeof(UserClientConfig));
                     _userConfig.scgCtrlAppId = cfg.scgCtrlAppId;
                     _userConfig.scgTunnelAppId = cfg.scgTunnelAppId;
                     _userConfig.cliPrivateKey = cfg.cliPrivateKey;
