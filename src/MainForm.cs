@@ -25,12 +25,12 @@ namespace NetTunnelApp
             // Two builders are needed because a ToolStripItem can have only one owner. Adding the
             // same item to a second DropDownItems collection would move it out of the first menu.
             NetCardMenuItems menuItemBuilder = new NetCardMenuItems(_curNetCard);
-            NetCardMenuItems menuItemBuilder_2 = new NetCardMenuItems(_curNetCard);
+            NetCardMenuItems trayMenuItemBuilder = new NetCardMenuItems(_curNetCard);
             foreach (ToolStripMenuItem item in menuItemBuilder.GetMenuItems())
             {
                 menuSetModeShareNet.DropDownItems.Add(item);
             }
-            foreach (ToolStripMenuItem item in menuItemBuilder_2.GetMenuItems())
+            foreach (ToolStripMenuItem item in trayMenuItemBuilder.GetMenuItems())
             {
                 trapMenuSysInterface.DropDownItems.Add(item);
             }
@@ -160,14 +160,14 @@ namespace NetTunnelApp
         {
             GetCurrentNetCard();
             NetCardMenuItems menuItemBuilder = new NetCardMenuItems(_curNetCard);
-            NetCardMenuItems menuItemBuilder_2 = new NetCardMenuItems(_curNetCard);
+            NetCardMenuItems trayMenuItemBuilder = new NetCardMenuItems(_curNetCard);
             menuSetModeShareNet.DropDownItems.Clear();
             trapMenuSysInterface.DropDownItems.Clear();
             foreach (ToolStripMenuItem item in menuItemBuilder.GetMenuItems())
             {
                 menuSetModeShareNet.DropDownItems.Add(item);
             }
-            foreach (ToolStripMenuItem item in menuItemBuilder_2.GetMenuItems())
+            foreach (ToolStripMenuItem item in trayMenuItemBuilder.GetMenuItems())
             {
                 trapMenuSysInterface.DropDownItems.Add(item);
             }
